@@ -92,6 +92,7 @@ namespace SettingTool.Options
             this.Name = "FormOptions";
             this.Tag = "z";
             this.Text = "Setting Tool Options";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormOptions_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -476,7 +476,7 @@ namespace SettingTool.Settings
                 new W125_SetCalibrationMode(communication, settings.System["125"][0]),
                 new W126_SetCalibrationValue(communication, settings.System["126"][0]),
                 new W127_SetZeroMode(communication, settings.System["127"][0]),
-                new W128_SetZeroValue(communication, settings.System["128"][0], settings.System["128"][0]),
+                new W128_SetZeroValue(communication, settings.System["128"][0], settings.System["128"][1]),
                 new W129_SetRawMode(communication, settings.System["129"][0]),
                 new W081_SetRs232c(communication, settings.System["081"][0]),
                 new W083_SetFtpServer(communication, settings.System["083"][0], settings.System["083"][1], settings.System["083"][2], settings.System["083"][3])

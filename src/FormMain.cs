@@ -104,7 +104,10 @@ namespace SettingTool
                     "Remove Network Device", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 this.deviceList.Remove((IPAddress)this.listIpAddress.SelectedItem);
-                this.deviceList.ResetItem(this.listIpAddress.SelectedIndex);
+                // Without a device left there is no item to reset, and the handler clears the
+                // removed device's details and buttons.
+                if (this.listIpAddress.SelectedIndex == -1) this.listIpAddress_SelectedIndexChanged(this.listIpAddress, EventArgs.Empty);
+                else this.deviceList.ResetItem(this.listIpAddress.SelectedIndex);
             }
             this.deviceManager.SaveDeviceList(this.deviceList, FormMain.DeviceListFilePath);
         }

@@ -165,7 +165,7 @@ namespace SettingTool.Communications
         }
 
         /// <summary>
-        /// Like Close, this requires a successful Open.
+        /// Unlike Close, this may also follow a failed Open, or none.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -173,10 +173,10 @@ namespace SettingTool.Communications
             {
                 if (disposing)
                 {
-                    streamReader.Dispose();
-                    streamWriter.Dispose();
-                    binaryReader.Dispose();
-                    binaryWriter.Dispose();
+                    streamReader?.Dispose();
+                    streamWriter?.Dispose();
+                    binaryReader?.Dispose();
+                    binaryWriter?.Dispose();
                     tcpClient.Dispose();
                 }
 

@@ -206,14 +206,14 @@ namespace SettingTool.Communications
 
                             byte option = receivedBuffer[offset++];
 
-                            if (option == (byte)Options.SuppressGoAhead)
+                            if ((option == (byte)Options.SuppressGoAhead) && ((receivedData == (byte)Commands.WILL) || (receivedData == (byte)Commands.DO)))
                             {
                                 sendWilldontdoDatas[1] = (receivedData == (byte)Commands.DO) ?
                                     (byte)Commands.WILL : (byte)Commands.DO;
                             }
                             else
                             {
-                                sendWilldontdoDatas[1] = (receivedData == (byte)Commands.DO) ?
+                                sendWilldontdoDatas[1] = ((receivedData == (byte)Commands.DO) || (receivedData == (byte)Commands.DONT)) ?
                                     (byte)Commands.WONT : (byte)Commands.DONT;
                             }
 
@@ -224,7 +224,7 @@ namespace SettingTool.Communications
                     else
                     if (receivedData == (byte)Commands.IAC)
                     {
-                        telnetString.Append(receivedData);
+                        telnetString.Append((char)receivedData);
                     }
                 }
                 else

@@ -33,15 +33,14 @@ namespace SettingTool.DeviceManagement
             if (success)
             {
                 DialogResult = DialogResult.OK;
+                Close();
             }
             else
             {
+                // The dialog stays open, so the entry can be corrected.
                 MessageBox.Show("Failed to convert to IP address.", "Add Network Device",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-
-            // Close runs on both paths, so the dialog also closes after the warning.
-            Close();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)

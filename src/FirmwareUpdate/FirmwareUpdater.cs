@@ -13,7 +13,7 @@ namespace SettingTool.FirmwareUpdate
         private static readonly int ImageFileVersionSize = 4;
         private static readonly byte[] LacFileMark = new byte[] { 0x4C, 0x41, 0x43, 0x54 };
         private static readonly string Username = "root";
-        private static readonly string Password = "<DEVICE_PASSWORD>";
+        private static readonly string Password = Properties.Settings.Default.DevicePassword;
         private static readonly int TelnetPort = 23;
 
         public FirmwareUpdater()
@@ -95,8 +95,9 @@ namespace SettingTool.FirmwareUpdate
 
                 FtpTransfer ftpTransfer = new FtpTransfer(string.Format("ftp://{0}", ipAddress.ToString()), Username, Password);
                 // The file is uploaded as /<name> and passed to the updater as
-                // /opt/ftproot/<name>, so both must use the same file name.
-                if (!ftpTransfer.RequestUploadFile(filePath, "/" + Path.GetFileName(filePath)))
+                // /opt/ftproot/<name>, so both must use the same file name. It is escaped for the
+                // URI, so that a '#' or '%' in it reaches the device as it is.
+                if (!ftpTransfer.RequestUploadFile(filePath, "/" + Uri.EscapeDataString(Path.GetFileName(filePath))))
                 {
                     return false;
                 }
@@ -104,7 +105,8 @@ namespace SettingTool.FirmwareUpdate
                 // ターゲットの書き換え時間が長いので、受信タイムアウトを伸ばす
                 communication.ReceiveTimeout = 60000;
 
-                if (!commands.ExecuteShellCommand("./ipu_updateFirm /opt/ftproot/" + Path.GetFileName(filePath), "~#"))
+                // Single-quoted, so the shell takes the name as one word; a quote in it becomes '\''.
+                if (!commands.ExecuteShellCommand("./ipu_updateFirm /opt/ftproot/'" + Path.GetFileName(filePath).Replace("'", "'\\''") + "'", "~#"))
                 {
                     return false;
                 }

@@ -78,7 +78,8 @@ namespace SettingTool.FirmwareUpdate
                 return firmwareUpdater.ExecuteFirmwareUpdate(deviceInfo.IpAddress, updateFilePath);
             }).ContinueWith((completedTask) =>  // UIスレッドで実行する
             {
-                updateResult = completedTask.Result;
+                // An update that threw counts as failed, so the dialog still closes.
+                updateResult = (completedTask.Status == TaskStatus.RanToCompletion) && completedTask.Result;
                 // Cleared before Close so FormClosing does not ask the user.
                 isUpdating = false;
                 Close();

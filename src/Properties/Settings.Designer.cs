@@ -12,5 +12,14 @@ namespace SettingTool.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<DEVICE_PASSWORD>")]
+        public string DevicePassword {
+            get {
+                return ((string)(this["DevicePassword"]));
+            }
+        }
     }
 }

@@ -391,11 +391,11 @@ namespace SettingTool.Settings
                 new R121_GetZoom(communication)
             };
 
-            int versionNumber = versionInfo[1] << 16 + versionInfo[2] << 8 + versionInfo[3];
+            int versionNumber = (versionInfo[1] << 16) + (versionInfo[2] << 8) + versionInfo[3];
 
             // The LD auto commands are read only when this test passes. GenerateNormalSet uses the
             // same test, so the keys written are the keys read.
-            if (versionNumber >= 0x08_00_00_00)
+            if (versionNumber >= 0x08_00_00)
             {
                 var commandList = commands.ToList();
                 commandList.AddRange(new ICommand[]
@@ -433,7 +433,7 @@ namespace SettingTool.Settings
 
         private ICommand[] GenerateNormalSet(ICommunication communication, IpuSettings settings, byte[] versionInfo, int parameterIndex)
         {
-            int versionNumber = versionInfo[1] << 16 + versionInfo[2] << 8 + versionInfo[3];
+            int versionNumber = (versionInfo[1] << 16) + (versionInfo[2] << 8) + versionInfo[3];
             // Array lengths required per key: "120" needs 5 values, "103" needs 23, "121" needs 3,
             // and the others need 1. Fewer values throw IndexOutOfRangeException.
             ICommand[] commands = new ICommand[]
@@ -449,7 +449,7 @@ namespace SettingTool.Settings
                 new W121_SetZoom(communication, settings.Normal[parameterIndex, "121"][0], settings.Normal[parameterIndex, "121"][1], settings.Normal[parameterIndex, "121"][2])
             };
 
-            if (versionNumber >= 0x08_00_00_00)
+            if (versionNumber >= 0x08_00_00)
             {
                 var commandList = commands.ToList();
                 commandList.AddRange(new ICommand[]

@@ -91,7 +91,10 @@ class Shell : IMembershipProvider
         }
         if (command.StartsWith(UpdateCommand))
         {
-            return UpdateFirmware(Path.Combine(updateFolder, Path.GetFileName(command.Substring(UpdateCommand.Length))));
+            // The shell splits the line into words, and the updater reads its first argument.
+            string[] words = ShellWords(command);
+            return (words == null) ? "-sh: syntax error: unterminated quoted string\r\n"
+                : UpdateFirmware(Path.Combine(updateFolder, Path.GetFileName(words[1])));
         }
         return (command == "") ? "" : $"-sh: {command.Split(' ')[0]}: not found\r\n";
     }
@@ -133,6 +136,50 @@ class Shell : IMembershipProvider
             ftpServerHost = services.BuildServiceProvider().GetRequiredService<IFtpServerHost>();
             ftpServerHost.StartAsync(CancellationToken.None).Wait();
         }
+    }
+
+    /// <summary>
+    /// The words of a command line as sh splits them: quotes keep what they hold, a backslash keeps
+    /// the next character. Null for an unterminated quote.
+    /// </summary>
+    private static string[] ShellWords(string line)
+    {
+        List<string> words = new List<string>();
+        StringBuilder word = null;
+        for (int i = 0; i < line.Length; i++)
+        {
+            char c = line[i];
+            if (char.IsWhiteSpace(c))
+            {
+                if (word != null)
+                {
+                    words.Add(word.ToString());
+                }
+                word = null;
+                continue;
+            }
+
+            word ??= new StringBuilder();
+            if (c == '\'' || c == '"')
+            {
+                int end = line.IndexOf(c, i + 1);
+                if (end < 0)
+                {
+                    return null;
+                }
+                word.Append(line, i + 1, end - i - 1);
+                i = end;
+            }
+            else
+            {
+                word.Append((c == '\\' && i + 1 < line.Length) ? line[++i] : c);
+            }
+        }
+        if (word != null)
+        {
+            words.Add(word.ToString());
+        }
+        return words.ToArray();
     }
 
     private static Task Write(NetworkStream stream, string text)

@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Text;
 using SettingTool.Communications;
 using SettingTool.Communications.IPU;
 using SettingTool.Communications.IPU.Commands;
+using SettingTool.Options;
 using Xunit;
 
 namespace SettingTool.Tests
@@ -63,6 +65,15 @@ namespace SettingTool.Tests
             Assert.Throws<InvalidOperationException>(() => command.Execute());
             Assert.Empty(link.SentLines);
             Assert.Equal(CommandState.Unexecuted, command.CommandState);
+        }
+
+        [Fact]
+        public void DisposeAfterAFailedOpenReleasesTheLink()
+        {
+            TcpCommunication communication = new TcpCommunication(IPAddress.Parse("127.0.0.54"), GeneralOptions.CommandPortDefault);
+
+            Assert.False(communication.Open());
+            communication.Dispose();
         }
 
         [Fact]

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using SettingTool.Communications;
 using SettingTool.Communications.IPU.Commands;
 using SettingTool.DeviceManagement;
@@ -66,6 +68,24 @@ namespace SettingTool.Tests
         }
 
         [Fact]
+        public void TheLdAutoSettingsGoBothWaysFromMinorVersion8On()
+        {
+            SettingsController settingsController = new SettingsController();
+            string filePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lac");
+            byte[] withLdAuto = { 1, 8, 0, 5 };
+            byte[] withoutLdAuto = { 1, 7, 1, 0 };
+            Execute((x) => new R000_LoadFile(x, "3"), (x) => new W131_SetLDAutoLogicType(x, "1"), (x) => new W000_SaveFile(x, "0"));
+
+            Assert.True(settingsController.Download(IpuDeviceFixture.Device, filePath, withLdAuto, out bool isIpuStateError));
+            Execute((x) => new R000_LoadFile(x, "3"), (x) => new W131_SetLDAutoLogicType(x, "2"), (x) => new W000_SaveFile(x, "0"));
+
+            Assert.True(settingsController.Upload(IpuDeviceFixture.Device, filePath, false, withoutLdAuto, out isIpuStateError));
+            Assert.Equal(new[] { "R131", "2" }, Execute((x) => new R000_LoadFile(x, "3"), (x) => new R131_GetLDAutoLogicType(x)));
+            Assert.True(settingsController.Upload(IpuDeviceFixture.Device, filePath, false, withLdAuto, out isIpuStateError));
+            Assert.Equal(new[] { "R131", "1" }, Execute((x) => new R000_LoadFile(x, "3"), (x) => new R131_GetLDAutoLogicType(x)));
+        }
+
+        [Fact]
         public void GetImageFileVersionReadsTheHeader()
         {
             FirmwareUpdater firmwareUpdater = new FirmwareUpdater();
@@ -83,6 +103,32 @@ namespace SettingTool.Tests
             Assert.True(new FirmwareUpdater().ExecuteFirmwareUpdate(IpuDeviceFixture.UpdateDevice, imagePath));
             Assert.Equal(new byte[] { 2, 0, 1, 3 }, new DeviceManager().GetDeviceInfo(IpuDeviceFixture.UpdateDevice, out bool isIpuStateError).VersionInfo);
             Assert.False(new FirmwareUpdater().ExecuteFirmwareUpdate(IpuDeviceFixture.MeasuringDevice, imagePath));
+
+            // The device's shell takes the file name as one word, whatever it holds.
+            string namedPath = Path.Combine(Path.GetTempPath(), "new firmware's #" + Guid.NewGuid() + ".dat");
+            File.Move(WriteImage("LACT", 0, 0, 9, 1), namedPath);
+            Assert.True(new FirmwareUpdater().ExecuteFirmwareUpdate(IpuDeviceFixture.UpdateDevice, namedPath));
+            Assert.Equal(new byte[] { 1, 9, 0, 0 }, new DeviceManager().GetDeviceInfo(IpuDeviceFixture.UpdateDevice, out isIpuStateError).VersionInfo);
+        }
+
+        [Fact]
+        public void FormFirmwareUpdateClosesWhenTheUpdateThrows()
+        {
+            string imagePath = WriteImage("LACT", 3, 1, 0, 2);
+            DeviceInfo deviceInfo = new DeviceManager().GetDeviceInfo(IpuDeviceFixture.UpdateDevice, out bool isIpuStateError);
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+
+            // The image is gone once the update is confirmed, so the upload throws. A dialog that
+            // stays open is closed after 30 s, which asks whether to quit.
+            using (FormFirmwareUpdate formFirmwareUpdate = new FormFirmwareUpdate(deviceInfo, imagePath))
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer(() => File.Delete(imagePath)))
+            using (System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = 30000 })
+            {
+                timeout.Tick += (sender, e) => formFirmwareUpdate.Close();
+                timeout.Start();
+                Assert.Equal(FormFirmwareUpdate.FirmwareUpdateResult.Failed, formFirmwareUpdate.ExecuteFirmwareUpdate());
+                Assert.Equal(new[] { "OK,Cancel" }, answerer.Offered);
+            }
         }
 
         private static string WriteImage(string mark, params byte[] rest)

@@ -50,6 +50,16 @@ namespace SettingTool.Tests
                 options.PerformClick();
                 Assert.True(FormOptions.Instance.Visible);
                 FormOptions.Instance.Hide();
+
+                // Removing every device, the last one included, clears the details it showed.
+                using (new MessageBoxAnswerer())
+                {
+                    Button buttonRemove = (Button)formMain.Controls.Find("buttonRemove", true).Single();
+                    buttonRemove.PerformClick();
+                    buttonRemove.PerformClick();
+                }
+                Assert.Equal("", formMain.Controls.Find("labelDeviceInfo", true).Single().Text);
+                Assert.Empty(new DeviceManager().LoadDeviceList(Path.Combine(Environment.CurrentDirectory, "DeviceList.xml")));
             }
         }
     }

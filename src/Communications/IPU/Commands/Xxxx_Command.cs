@@ -89,6 +89,10 @@ namespace SettingTool.Communications.IPU.Commands
                         CommandErrorInfo = (ErrorResponseParameters.ContainsKey(Response[1])) ? ErrorResponseParameters[Response[1]] : CommandErrorInfo.Unknown;
                     }
                 }
+                else
+                {
+                    CommandErrorInfo = CommandErrorInfo.Unknown;
+                }
             }
             catch (IOException)
             {
